@@ -1,0 +1,10 @@
+using System;
+
+namespace OutlookAddIn4
+{
+    public class ThreeLettersAtMinimumException : ApplicationException
+    {
+        public ThreeLettersAtMinimumException()
+        { }
+    }
+}
