@@ -1,6 +1,15 @@
 namespace OutlookAddIn4
 {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    internal sealed partial class ThisRibbonCollection : global::Microsoft.Office.Tools.Ribbon.RibbonCollectionBase
+    {
+        internal ThisRibbonCollection(global::Microsoft.Office.Tools.Ribbon.RibbonFactory factory) :
+                base(factory)
+        {
+        }
+    }
+
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     internal sealed class ThisFormRegionCollection : global::Microsoft.Office.Tools.Outlook.FormRegionCollectionBase
     {
         public ThisFormRegionCollection(global::System.Collections.Generic.IList<global::Microsoft.Office.Tools.Outlook.IFormRegion> list) : 

@@ -13,6 +13,12 @@ namespace OutlookAddIn4
         {
         }
 
+        private static ThisAddIn _ThisAddIn;
+
+        private static ThisRibbonCollection _ThisRibbonCollection;
+
+        private static ThisFormRegionCollection _ThisFormRegionCollection;
+
         internal static ThisAddIn ThisAddIn
         {
             get

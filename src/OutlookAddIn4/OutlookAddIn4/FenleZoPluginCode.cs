@@ -96,6 +96,7 @@ namespace OutlookAddIn4
                 log.Info("unregisterCurrentAppointmentItem");
                 if (currentAppointmentItem != null)
                 {
+                    currentAppointmentItem.PropertyChange -= new ItemEvents_10_PropertyChangeEventHandler(AppPropertyChanged);
                     currentAppointmentItem = null;
                 }
             }

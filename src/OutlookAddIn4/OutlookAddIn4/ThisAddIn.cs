@@ -29,5 +29,46 @@ namespace OutlookAddIn4
         object missing = System.Type.Missing;
 
         static readonly ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+
+        private void ThisAddIn_Startup(object sender, System.EventArgs e)
+        {
+            log4net.Config.XmlConfigurator.Configure(new System.IO.FileInfo(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "log4net.config")));
+            log.Info("ThisAddIn_Startup");
+            if (Properties.Settings.Default.token != "")
+            {
+                try
+                {
+                    myFenleZoAPI = new FenleZoAPI();
+                }
+                catch (System.Exception ex)
+                {
+                    log.Error("ThisAddIn_Startup: login with the saved token failed: " + ex.Message);
+                }
+            }
+
+            currentExplorers = this.Application.Explorers;
+            currentExplorer = this.Application.ActiveExplorer();
+            currentExplorer.SelectionChange += new Outlook.ExplorerEvents_10_SelectionChangeEventHandler(Selection_Change);
+            currentExplorer.ViewSwitch += new Outlook.ExplorerEvents_10_ViewSwitchEventHandler(ViewSwitch);
+            this.Application.Inspectors.NewInspector += new Outlook.InspectorsEvents_NewInspectorEventHandler(Inspectors_NewInspector);
+
+            _CalendarItems = this.Application.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items;
+            _CalendarItems.ItemChange += new Outlook.ItemsEvents_ItemChangeEventHandler(Item_Change);
+            _DeletedItems = this.Application.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDeletedItems).Items;
+            _DeletedItems.ItemAdd += new Outlook.ItemsEvents_ItemAddEventHandler(Item_Delete_Add);
+        }
+
+        private void Inspectors_NewInspector(Outlook.Inspector Inspector)
+        {
+            log.Info("Inspectors_NewInspector");
+            currentInspector = Inspector;
+            if (Inspector.CurrentItem is Outlook.AppointmentItem)
+            {
+                setCurrentAppointmentItem((Outlook.AppointmentItem)Inspector.CurrentItem);
+                currentAppointmentItem.PropertyChange -= new Outlook.ItemEvents_10_PropertyChangeEventHandler(AppPropertyChanged);
+                currentAppointmentItem.PropertyChange += new Outlook.ItemEvents_10_PropertyChangeEventHandler(AppPropertyChanged);
+                Globals.Ribbons.FenleZoRibbon.UpdateButtonState();
+            }
+        }
     }
 }

@@ -6,7 +6,6 @@ namespace Microsoft.Office.Interop.Outlook
    
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("0006304B-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface AddressEntry
     {
         /// <summary>
@@ -84,7 +83,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("0006304D-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Exception
     {
         /// <summary>
@@ -127,7 +125,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("0006304C-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Exceptions : System.Collections.IEnumerable
     {
         /// <summary>
@@ -159,23 +156,19 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// Declaration for delegate ExplorerEvents_10_ActivateEventHandler
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.ExplorerEvents_10_ActivateEventHandler")]
     public delegate void ExplorerEvents_10_ActivateEventHandler();
     /// <summary>
     /// ExplorerEvents_10_DeactivateEventHandler 
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.ExplorerEvents_10_DeactivateEventHandler")]
     public delegate void ExplorerEvents_10_DeactivateEventHandler();
     /// <summary>
     /// Declaration for delegate InspectorEvents_10_CloseEventHandler 
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.InspectorEvents_10_CloseEventHandler")]
     public delegate void InspectorEvents_10_CloseEventHandler();
     
     /// <summary>
     /// Declaration for delegate InspectorsEvents_NewInspectorEventHandler
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.InspectorsEvents_NewInspectorEventHandler")]
     public delegate void InspectorsEvents_NewInspectorEventHandler(
                                 [System.Runtime.InteropServices.In]
                                 [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] 
@@ -184,7 +177,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// Declaration for delegate ItemsEvents_ItemAddEventHandler
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.ItemsEvents_ItemAddEventHandler")]
     public delegate void ItemsEvents_ItemAddEventHandler(
                                 [System.Runtime.InteropServices.In]
                                 [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)] 
@@ -193,7 +185,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// Declaration for delegate ItemsEvents_ItemChangeEventHandler 
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.ItemsEvents_ItemChangeEventHandler")]
     public delegate void ItemsEvents_ItemChangeEventHandler(
                                 [System.Runtime.InteropServices.In]
                                 [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)] 
@@ -201,7 +192,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// Declaration for enumeration OlRecurrenceState 
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlRecurrenceState")] 
     public enum OlRecurrenceState
     {
         olApptNotRecurring = 0,
@@ -213,7 +203,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// Declaration for enumeration OlViewType 
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlViewType")] 
     public enum OlViewType
     {
         olTableView = 0,
@@ -238,7 +227,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00063045-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Recipient
     {
         /// <summary>
@@ -307,7 +295,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("0006303B-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Recipients : System.Collections.IEnumerable
     {
         /// <summary>
@@ -341,7 +328,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00063044-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface RecurrencePattern
     {
         /// <summary>
@@ -384,7 +370,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00063087-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface Selection : System.Collections.IEnumerable
     {
         /// <summary>
@@ -419,7 +404,6 @@ namespace Microsoft.Office.Interop.Outlook
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00063095-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Name")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface View
     {
         /// <summary>
@@ -456,7 +440,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("00063001-0000-0000-C000-000000000046")]
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     public interface _Application
     {
         /// <summary>

@@ -3,7 +3,6 @@ namespace Microsoft.Office.Core
     /// <summary>
     /// Declaration for enum RibbonControlSize
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.RibbonControlSize")] 
     public enum RibbonControlSize
     {
         /// <summary>

@@ -1,0 +1,7 @@
+namespace OutlookAddIn4
+{
+    public interface RibbonInterface
+    {
+        void UpdateButtonState();
+    }
+}
