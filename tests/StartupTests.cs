@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using OutlookAddIn4.Properties;
 using OutlookStandIn;
 using Xunit;
@@ -50,11 +51,11 @@ namespace OutlookAddIn4.Tests
             TestOutlook.Run("new First one", "new Second one");
             Assert.Equal("Second one", TestOutlook.AddIn.getCurrentAppointmentItem().Subject);
 
-            TestOutlook.Run("select 1");
+            TestOutlook.Run("select " + (TestOutlook.Host.Session.Calendar.List.Count - 1));
             Assert.Equal("First one", TestOutlook.AddIn.getCurrentAppointmentItem().Subject);
             Assert.Same(TestOutlook.AddIn.getCurrentAppointmentItem().GetInspector, TestOutlook.AddIn.currentInspector);
 
-            TestOutlook.Host.Session.Explorer.Selected[0] = TestOutlook.Host.Session.Calendar.List[1];
+            TestOutlook.Host.Session.Explorer.Selected[0] = TestOutlook.Host.Session.Calendar.List.Last();
             TestOutlook.Run("view");
             Assert.Equal("Second one", TestOutlook.AddIn.getCurrentAppointmentItem().Subject);
             Assert.Same(TestOutlook.AddIn.getCurrentAppointmentItem().GetInspector, TestOutlook.AddIn.currentInspector);
