@@ -9,8 +9,6 @@ using OutlookAddIn4.Properties;
 using OutlookStandIn;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace OutlookAddIn4.Tests
 {
     /// <summary>
@@ -75,19 +73,28 @@ namespace OutlookAddIn4.Tests
         public static string Answer(DialogResult result, params string[] commands)
         {
             string shown = null;
+            OnDialog("MessageBoxForm", box =>
+            {
+                shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.DialogResult = result;
+            }, commands);
+            return shown;
+        }
+
+        /// <summary>Runs the commands and, once a dialog of that type is open, hands it to the user's action.</summary>
+        public static void OnDialog(string type, Action<Form> user, params string[] commands)
+        {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box == null) return;
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == type);
+                if (dialog == null) return;
                 timer.Stop();
-                shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                box.DialogResult = result;
+                user(dialog);
             };
             timer.Start();
             Run(commands);
             timer.Dispose();
-            return shown;
         }
 
         /// <summary>Logs the add-in in as the given account, as the settings dialog does.</summary>
