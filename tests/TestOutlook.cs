@@ -72,17 +72,27 @@ namespace OutlookAddIn4.Tests
         /// <summary>Runs the commands and answers the first message box they show; returns its text, null when none showed.</summary>
         public static string Answer(DialogResult result, params string[] commands)
         {
+            return Answer(result, () => Run(commands));
+        }
+
+        public static string Answer(DialogResult result, Action action)
+        {
             string shown = null;
             OnDialog("MessageBoxForm", box =>
             {
                 shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                 box.DialogResult = result;
-            }, commands);
+            }, action);
             return shown;
         }
 
         /// <summary>Runs the commands and, once a dialog of that type is open, hands it to the user's action.</summary>
         public static void OnDialog(string type, Action<Form> user, params string[] commands)
+        {
+            OnDialog(type, user, () => Run(commands));
+        }
+
+        public static void OnDialog(string type, Action<Form> user, Action action)
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
@@ -93,7 +103,7 @@ namespace OutlookAddIn4.Tests
                 user(dialog);
             };
             timer.Start();
-            Run(commands);
+            action();
             timer.Dispose();
         }
 
