@@ -35,7 +35,7 @@ namespace OutlookAddIn4.Tests
                     ((Button)Field(form, "loginButton")).PerformClick();
                     afterLogout = Field(form, "loginButton").Text + " " + Field(form, "password").Enabled;
                     form.Close();
-                }, "click Settings");
+                }, () => TestOutlook.Run("click Settings"));
 
                 Assert.Equal(Resources.Resources.SettingsUnsuccessfulLogin, failed);
                 Assert.Equal(Resources.Resources.SettingsSuccessfulLogin + " " + Resources.Resources.LogoutButton + " False True " + TestOutlook.Alice, succeeded);
@@ -64,7 +64,7 @@ namespace OutlookAddIn4.Tests
                 {
                     ((Button)Field(form, "showLogFile")).PerformClick();
                     form.Close();
-                }, "click Settings");
+                }, () => TestOutlook.Run("click Settings"));
 
                 string opened = Path.Combine(folder, "notepad.exe.opened");
                 for (int i = 0; i < 50 && !File.Exists(opened); i++) Thread.Sleep(100);

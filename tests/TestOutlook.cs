@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -77,29 +78,31 @@ namespace OutlookAddIn4.Tests
 
         public static string Answer(DialogResult result, Action action)
         {
-            string shown = null;
+            return Answer(new[] { result }, action).FirstOrDefault();
+        }
+
+        /// <summary>Answers the message boxes that the action shows, in turn, the last answer for any further; returns their texts.</summary>
+        public static List<string> Answer(DialogResult[] results, Action action)
+        {
+            List<string> shown = new List<string>();
             OnDialog("MessageBoxForm", box =>
             {
-                shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                box.DialogResult = result;
+                shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                box.DialogResult = results[Math.Min(shown.Count, results.Length) - 1];
             }, action);
             return shown;
         }
 
-        /// <summary>Runs the commands and, once a dialog of that type is open, hands it to the user's action.</summary>
-        public static void OnDialog(string type, Action<Form> user, params string[] commands)
-        {
-            OnDialog(type, user, () => Run(commands));
-        }
-
+        /// <summary>Runs the action and hands each dialog of that type that it opens to the user.</summary>
         public static void OnDialog(string type, Action<Form> user, Action action)
         {
+            List<Form> handled = new List<Form>();
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == type);
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == type && !handled.Contains(f));
                 if (dialog == null) return;
-                timer.Stop();
+                handled.Add(dialog);
                 user(dialog);
             };
             timer.Start();
