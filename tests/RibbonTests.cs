@@ -141,7 +141,7 @@ namespace OutlookAddIn4.Tests
 
             long id = TestOutlook.LinkedMeetingId();
             alice.DeleteMeeting(id);
-            TestOutlook.AddIn.viewFenleZoMeeting(TestOutlook.AddIn.getCurrentAppointmentItem());
+            Assert.Null(Record.Exception(() => TestOutlook.AddIn.viewFenleZoMeeting(TestOutlook.AddIn.getCurrentAppointmentItem())));
         }
 
         [Fact]
