@@ -65,7 +65,6 @@ namespace OutlookAddIn4
             if (Inspector.CurrentItem is Outlook.AppointmentItem)
             {
                 setCurrentAppointmentItem((Outlook.AppointmentItem)Inspector.CurrentItem);
-                currentAppointmentItem.PropertyChange -= new Outlook.ItemEvents_10_PropertyChangeEventHandler(AppPropertyChanged);
                 currentAppointmentItem.PropertyChange += new Outlook.ItemEvents_10_PropertyChangeEventHandler(AppPropertyChanged);
                 Globals.Ribbons.FenleZoRibbon.UpdateButtonState();
             }
