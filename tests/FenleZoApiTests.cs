@@ -34,6 +34,7 @@ namespace OutlookAddIn4.Tests
             byToken.Logout();
             Assert.Equal("", Settings.Default.user);
             Assert.Equal("", Settings.Default.token);
+            Assert.False(new FenleZoAPI().IsLoggedIn());
         }
 
         [Fact]

@@ -102,5 +102,27 @@ namespace OutlookAddIn4.Tests
                 TestOutlook.Login(TestOutlook.Alice, "secret");
             }
         }
+
+        [Fact]
+        public void ChangingOrDeletingALinkedAppointmentWhileLoggedOutAsksToLoginFirst()
+        {
+            TestOutlook.Run("new Linked offline", "click Add to FenleZo");
+            long id = TestOutlook.LinkedMeetingId();
+            TestOutlook.AddIn.Logout();
+            try
+            {
+                string changed = TestOutlook.Answer(DialogResult.OK, "set duration 30");
+                var deleted = TestOutlook.Answer(new[] { DialogResult.Yes, DialogResult.OK }, () => TestOutlook.Run("delete"));
+
+                Assert.Contains(Resources.Resources.NeedToLoginFirst, changed);
+                Assert.Equal(Resources.Resources.AlsoDeleteFenleZoMeeting, deleted[0]);
+                Assert.Contains(Resources.Resources.NeedToLoginFirst, deleted[1]);
+                Assert.Equal(60, alice.GetMeeting(id).duration);
+            }
+            finally
+            {
+                TestOutlook.Login(TestOutlook.Alice, "secret");
+            }
+        }
     }
 }

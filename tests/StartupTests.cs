@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using OutlookAddIn4.Properties;
 using OutlookStandIn;
+using Microsoft.Office.Interop.Outlook;
 using Xunit;
 
 namespace OutlookAddIn4.Tests
@@ -20,12 +21,21 @@ namespace OutlookAddIn4.Tests
         [Fact]
         public void StartsLoggedOutWithAWrongToken()
         {
+            Assert.False(InSecondOutlook(outlook => outlook.StartsLoggedIn(TestOutlook.ServerUrl, "wrong token")));
+        }
+
+        [Fact]
+        public void StartsWithoutAnOutlookWindowAndStillUpdatesLinkedAppointments()
+        {
+            Assert.Equal("Room 5", InSecondOutlook(outlook => outlook.UpdatesALinkedAppointmentWithoutAWindow(TestOutlook.ServerUrl)));
+        }
+
+        static T InSecondOutlook<T>(Func<SecondOutlook, T> run)
+        {
             AppDomain domain = AppDomain.CreateDomain("second Outlook", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
-                SecondOutlook outlook = (SecondOutlook)domain.CreateInstanceAndUnwrap(typeof(SecondOutlook).Assembly.FullName, typeof(SecondOutlook).FullName);
-
-                Assert.False(outlook.StartsLoggedIn(TestOutlook.ServerUrl, "wrong token"));
+                return run((SecondOutlook)domain.CreateInstanceAndUnwrap(typeof(SecondOutlook).Assembly.FullName, typeof(SecondOutlook).FullName));
             }
             finally
             {
@@ -42,6 +52,23 @@ namespace OutlookAddIn4.Tests
                 Settings.Default.token = token;
                 new Host(TestOutlook.Alice).Load(typeof(ThisAddIn).Assembly);
                 return Globals.ThisAddIn.isLoggedIn();
+            }
+
+            public string UpdatesALinkedAppointmentWithoutAWindow(string serverUrl)
+            {
+                FenleZoAPI alice = new FenleZoAPI(TestOutlook.Alice, serverUrl, TestOutlook.Alice, "secret");
+                Settings.Default.serverurl = serverUrl;
+                Host host = new Host(TestOutlook.Alice);
+                host.Session.Explorer = null;
+                host.Load(typeof(ThisAddIn).Assembly);
+
+                long id = alice.PostMeeting(-1, null, "Without a window", "", DateTime.UtcNow, 60, "", "").id;
+                AppointmentItemClass appointment = new AppointmentItemClass(host.Session, "Without a window", DateTime.Now, 60);
+                host.Session.Calendar.Add(appointment);
+                appointment.Body = Resources.Resources.LinkToMeeting + " " + serverUrl + "/MeetingApp.html#meeting;id=" + id;
+                appointment.Location = "Room 5";
+                appointment.Save();
+                return alice.GetMeeting(id).location;
             }
         }
 

@@ -98,6 +98,7 @@ namespace Microsoft.Office.Interop.Outlook
     {
         string Email1Address { get; }
         string Email2Address { get; }
+        string Email3Address { get; }
     }
 
     public interface ExchangeUser

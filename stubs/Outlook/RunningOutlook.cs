@@ -25,7 +25,7 @@ namespace Microsoft.Office.Interop.Outlook
         public readonly AccountClass Account;
         public readonly FolderClass Calendar = new FolderClass();
         public readonly FolderClass DeletedItems = new FolderClass();
-        public readonly ExplorerClass Explorer;
+        public ExplorerClass Explorer;
         public InspectorClass ActiveInspector;
 
         public OutlookSession(string userEmail)

@@ -11,13 +11,14 @@ namespace Microsoft.Office.Interop.Word
     {
         Range Range(object Start, object End);
         Hyperlinks Hyperlinks { get; }
-        Application Application { get; }
+        Range Content { get; }
     }
 
     public interface Range
     {
         string Text { get; set; }
         Hyperlinks Hyperlinks { get; }
+        Find Find { get; }
     }
 
     public interface Hyperlinks : IEnumerable
@@ -30,16 +31,6 @@ namespace Microsoft.Office.Interop.Word
         string Address { get; }
         string SubAddress { get; }
         void Delete();
-    }
-
-    public interface Application
-    {
-        Selection Selection { get; }
-    }
-
-    public interface Selection
-    {
-        Find Find { get; }
     }
 
     public interface Find
@@ -66,7 +57,7 @@ namespace Microsoft.Office.Interop.Word
         wdReplaceAll = 2,
     }
 
-    public class DocumentClass : Document, Hyperlinks, Application, Selection, Find, Replacement
+    public class DocumentClass : Document, Hyperlinks, Find, Replacement
     {
         readonly AppointmentItemClass item;
 
@@ -74,9 +65,7 @@ namespace Microsoft.Office.Interop.Word
 
         public Range Range(object Start, object End) { return new RangeClass(this, (int)Start, (int)End); }
         public Hyperlinks Hyperlinks { get { return this; } }
-        public Application Application { get { return this; } }
-        public Selection Selection { get { return this; } }
-        public Find Find { get { return this; } }
+        public Range Content { get { return new RangeClass(this, 0, Body.Length); } }
         public Replacement Replacement { get { return this; } }
 
         internal string Body { get { return item.Body; } set { item.Body = value; } }
@@ -134,6 +123,7 @@ namespace Microsoft.Office.Interop.Word
         }
 
         public Hyperlinks Hyperlinks { get { return document; } }
+        public Find Find { get { return document; } }
     }
 
     public class HyperlinkClass : Hyperlink

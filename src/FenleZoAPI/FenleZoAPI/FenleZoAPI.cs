@@ -54,7 +54,7 @@ namespace OutlookAddIn4
 
 
             _token = Settings.Default.token;
-            if (_token != null)
+            if (_token != null && _token != "")
             {
 
                 _emailOutlookUser = _login;
@@ -241,11 +241,11 @@ namespace OutlookAddIn4
             }
 
             string p = participants;
-            if (!p.Contains(_login))
+            if (!(";" + p).Contains(";" + _login + ";"))
             {
                 p = p + _login + ";";
             }
-            if (!p.Contains(_emailOutlookUser))
+            if (!(";" + p).Contains(";" + _emailOutlookUser + ";"))
             {
                 p = p + _emailOutlookUser + ";";
             }
@@ -308,7 +308,7 @@ namespace OutlookAddIn4
                     {
                         string address = ThisAddIn.GetSmtpAddress(participants[k]);
 
-                        if (!p.Contains(address))
+                        if (!(";" + p).Contains(";" + address + ";"))
                         {
                             if (address != "assistant@meetings.example")
                             {
@@ -324,11 +324,11 @@ namespace OutlookAddIn4
                 }
             }
 
-            if (!p.Contains(_login))
+            if (!(";" + p).Contains(";" + _login + ";"))
             {
                 p = p + _login + ";";
             }
-            if (!p.Contains(_emailOutlookUser))
+            if (!(";" + p).Contains(";" + _emailOutlookUser + ";"))
             {
                 p = p + _emailOutlookUser + ";";
             }

@@ -167,13 +167,18 @@ namespace OutlookAddIn4
             log.Info("parseMeetingIdFromBody");
             long myMeetingId = 0;
 
-            int index = body.IndexOf(myFenleZoAPI.getServerUrl());
+            int index = body.IndexOf(Properties.Settings.Default.serverurl);
             log.Info("parseMeetingIdFromBody called with body: " + body);
             if (index >= 0)
             {
                 try
                 {
-                    int indexStart = body.IndexOf("id=", index)+3;
+                    int indexStart = body.IndexOf("id=", index);
+                    if (indexStart < 0)
+                    {
+                        return 0;
+                    }
+                    indexStart = indexStart + 3;
 
                     string myPattern = @"\d+";
                     System.Text.RegularExpressions.Regex rgx = new System.Text.RegularExpressions.Regex(myPattern);
@@ -367,7 +372,7 @@ namespace OutlookAddIn4
                         if (recipient.Type != (int)Microsoft.Office.Interop.Outlook.OlMeetingRecipientType.olResource)
                         {
                             String address = GetSmtpAddress(recipient);
-                            if (!newParticipants.Contains(address) && address != "fenlezo@fenlezo.com")
+                            if (!(";" + newParticipants).Contains(";" + address + ";") && address != "fenlezo@fenlezo.com")
                             {
                                 newParticipants = newParticipants + address + ";";
                             }
@@ -457,20 +462,20 @@ namespace OutlookAddIn4
                                     String newParticipants = this.calculateNewParticipantsList(myAppointment);
 
                                     // add ourselves as a participants if we are not already in the list of participants...
-                                    if (!newParticipants.Contains(myFenleZoAPI._login))
+                                    if (!(";" + newParticipants).Contains(";" + myFenleZoAPI._login + ";"))
                                     {
                                         newParticipants = newParticipants + myFenleZoAPI._login + ";";
                                     }
 
                                     // add the user that syncs the OL calendar if we are not already in the list of participants...
-                                    if (!newParticipants.Contains(myFenleZoAPI._emailOutlookUser))
+                                    if (!(";" + newParticipants).Contains(";" + myFenleZoAPI._emailOutlookUser + ";"))
                                     {
                                         newParticipants = newParticipants + myFenleZoAPI._emailOutlookUser + ";";
                                     }
 
                                     try
                                     {
-                                        if (!myAppointment.Subject.StartsWith("[FenleZo") && myAppointment.Subject != meeting.title)
+                                        if (myAppointment.Subject != null && !myAppointment.Subject.StartsWith("[FenleZo") && myAppointment.Subject != meeting.title)
                                         {
                                             Meeting tempMeeting =
                                                 myFenleZoAPI.PostMeeting(meetingId,
@@ -520,8 +525,9 @@ namespace OutlookAddIn4
                         MessageBox.Show(Resources.Resources.CouldNotLogin, Resources.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
-                else if (response.StatusCode == System.Net.HttpStatusCode.InternalServerError)
+                else
                 {
+                    MessageBox.Show(exception.Message, Resources.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
             else
@@ -687,7 +693,7 @@ namespace OutlookAddIn4
                 }
 
             }
-            return false;
+            return true;
         }
 
         private void clearBody(long meetingId, Microsoft.Office.Interop.Outlook.AppointmentItem myAppointment)
@@ -735,7 +741,7 @@ namespace OutlookAddIn4
                             }
                         }
 
-                        Microsoft.Office.Interop.Word.Find findObject = doc.Application.Selection.Find;
+                        Microsoft.Office.Interop.Word.Find findObject = doc.Content.Find;
                         findObject.ClearFormatting();
                         findObject.Text = linkToMeeting;
                         findObject.Replacement.ClearFormatting();
@@ -871,10 +877,10 @@ namespace OutlookAddIn4
                     }
                     else if (substr.Equals("01"))
                     {
-                        result = contactItem.Email1Address;
+                        result = contactItem.Email2Address;
                     } else
                     {
-                        result = contactItem.Email2Address;
+                        result = contactItem.Email3Address;
                     }
                 }
                 else

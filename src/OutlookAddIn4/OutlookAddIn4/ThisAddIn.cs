@@ -15,6 +15,7 @@ namespace OutlookAddIn4
     {
         private Outlook.Items _CalendarItems = null;
         private Outlook.Items _DeletedItems = null;
+        private Outlook.Inspectors _Inspectors = null;
 
         public FenleZoAPI myFenleZoAPI = null;
 
@@ -48,9 +49,13 @@ namespace OutlookAddIn4
 
             currentExplorers = this.Application.Explorers;
             currentExplorer = this.Application.ActiveExplorer();
-            currentExplorer.SelectionChange += new Outlook.ExplorerEvents_10_SelectionChangeEventHandler(Selection_Change);
-            currentExplorer.ViewSwitch += new Outlook.ExplorerEvents_10_ViewSwitchEventHandler(ViewSwitch);
-            this.Application.Inspectors.NewInspector += new Outlook.InspectorsEvents_NewInspectorEventHandler(Inspectors_NewInspector);
+            if (currentExplorer != null)
+            {
+                currentExplorer.SelectionChange += new Outlook.ExplorerEvents_10_SelectionChangeEventHandler(Selection_Change);
+                currentExplorer.ViewSwitch += new Outlook.ExplorerEvents_10_ViewSwitchEventHandler(ViewSwitch);
+            }
+            _Inspectors = this.Application.Inspectors;
+            _Inspectors.NewInspector += new Outlook.InspectorsEvents_NewInspectorEventHandler(Inspectors_NewInspector);
 
             _CalendarItems = this.Application.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderCalendar).Items;
             _CalendarItems.ItemChange += new Outlook.ItemsEvents_ItemChangeEventHandler(Item_Change);
