@@ -164,8 +164,7 @@ namespace OutlookAddIn4
                 throw new ApplicationException(Resources.Resources.CommunicationErrorHttp + "\n" + response.StatusCode.ToString(), new RestException(response));
             }
 
-            T data = response.Data;
-            return data;
+            return response.Data;
         }
 
 
@@ -185,7 +184,7 @@ namespace OutlookAddIn4
             try
             {
                 RestRequest request = new RestRequest("/meeting/" + meetingId.ToString(), Method.Get);
-                Meeting meeting = Execute<Meeting>(request);
+                Execute<Meeting>(request);
                 return true;
             }
             catch (System.Exception e)
@@ -301,7 +300,6 @@ namespace OutlookAddIn4
             string p = "";
             for (int k = 1; k <= participants.Count; k++)
             {
-                Recipient r = participants[k];
                 try
                 {
                     if (participants[k].Resolve() && !participants[k].Address.Equals("Unknown"))

@@ -304,8 +304,6 @@ namespace OutlookAddIn4
             {
                 Microsoft.Office.Interop.Outlook.Application currentApp = new Microsoft.Office.Interop.Outlook.Application();
                 Microsoft.Office.Interop.Outlook.Explorer currentExplorer = currentApp.ActiveExplorer();
-                Microsoft.Office.Interop.Outlook.Folder currentFolder = currentExplorer.CurrentFolder as Microsoft.Office.Interop.Outlook.Folder;
-
                 Microsoft.Office.Interop.Outlook.View currentView = currentExplorer.CurrentView as Microsoft.Office.Interop.Outlook.View;
                 if (currentView.ViewType == Microsoft.Office.Interop.Outlook.OlViewType.olCalendarView)
                 {
@@ -320,7 +318,7 @@ namespace OutlookAddIn4
                         {
                             try
                             {
-                                myAppointment = pattern.GetOccurrence((DateTime)calView.SelectedStartTime);
+                                myAppointment = pattern.GetOccurrence(calView.SelectedStartTime);
                             }
                             catch (System.Exception ex)
                             {
@@ -477,16 +475,15 @@ namespace OutlookAddIn4
                                     {
                                         if (myAppointment.Subject != null && !myAppointment.Subject.StartsWith("[FenleZo") && myAppointment.Subject != meeting.title)
                                         {
-                                            Meeting tempMeeting =
-                                                myFenleZoAPI.PostMeeting(meetingId,
-                                                    myAppointment.GlobalAppointmentID, myAppointment.Subject,
-                                                    myAppointment.Body, myAppointment.StartUTC,
-                                                    myAppointment.Duration, myAppointment.Location,
-                                                    newParticipants);
+                                            myFenleZoAPI.PostMeeting(meetingId,
+                                                myAppointment.GlobalAppointmentID, myAppointment.Subject,
+                                                myAppointment.Body, myAppointment.StartUTC,
+                                                myAppointment.Duration, myAppointment.Location,
+                                                newParticipants);
                                         }
                                         else
                                         {
-                                            Meeting tempMeeting = myFenleZoAPI.PostMeeting(meetingId, myAppointment.GlobalAppointmentID, 
+                                            myFenleZoAPI.PostMeeting(meetingId, myAppointment.GlobalAppointmentID, 
                                                 meeting.title,
                                                 myAppointment.Body, myAppointment.StartUTC,
                                                 myAppointment.Duration, myAppointment.Location,
@@ -800,7 +797,7 @@ namespace OutlookAddIn4
                     range = doc.Range(linkText.Length+1, linkText.Length+1);
                     range.Text = meetingLink;
                     Microsoft.Office.Interop.Word.Hyperlinks links = range.Hyperlinks;
-                    Microsoft.Office.Interop.Word.Hyperlink link = links.Add(range, meetingLink);
+                    links.Add(range, meetingLink);
 
                     doc.Range(linkText.Length + meetingLink.Length + 1, linkText.Length + meetingLink.Length + 1).Text = "\n";
                 }
@@ -1002,8 +999,6 @@ namespace OutlookAddIn4
                 {
                     myAppointment = getAppointmentFromRecurringMaster(myAppointment);
                 }
-
-                DateTime myDate = myAppointment != null ? myAppointment.Start : DateTime.MinValue;
 
                 if (myAppointment == null)
                 {
