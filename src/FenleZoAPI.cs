@@ -160,7 +160,7 @@ namespace OutlookAddIn4
 
             if (response.StatusCode != HttpStatusCode.OK)
             {
-                log.Error("Execute<T>: resonse.ErrorMessage: >" + response.StatusCode.ToString() + "<");
+                log.Error("Execute<T>: response.StatusCode: >" + response.StatusCode.ToString() + "<");
                 throw new ApplicationException(Resources.Resources.CommunicationErrorHttp + "\n" + response.StatusCode.ToString(), new RestException(response));
             }
 

@@ -226,7 +226,7 @@ namespace OutlookAddIn4
                     sb.Append(Convert.ToChar(Convert.ToUInt32(hs, 16)));
                 }
             }
-            log.Info("convertHex´returned: " + sb.ToString()); 
+            log.Info("convertHex returned: " + sb.ToString());
             return sb.ToString();
         }
 
@@ -359,7 +359,7 @@ namespace OutlookAddIn4
 
         private String calculateNewParticipantsList(AppointmentItem appointmentItem)
         {
-            log.Info("icalculateNewParticipantsList");
+            log.Info("calculateNewParticipantsList");
             String newParticipants = "";
             foreach (Microsoft.Office.Interop.Outlook.Recipient recipient in appointmentItem.Recipients)
             {
@@ -820,7 +820,7 @@ namespace OutlookAddIn4
         public Boolean equalsFenleZoUserAppointmentOwner(Microsoft.Office.Interop.Outlook.AppointmentItem appointmentItem)
         {
             log.Info("equalsFenleZoUserAppointmentOwner");
-            log.Info("equalsFenleZoUserAppointmentOwner: comparing SendUsingAccount.SmptAddress: " + appointmentItem.SendUsingAccount.SmtpAddress + " with: " + myFenleZoAPI.getLogin());
+            log.Info("equalsFenleZoUserAppointmentOwner: comparing SendUsingAccount.SmtpAddress: " + appointmentItem.SendUsingAccount.SmtpAddress + " with: " + myFenleZoAPI.getLogin());
             Boolean result = appointmentItem.SendUsingAccount.SmtpAddress.Equals(myFenleZoAPI.getLogin());
             log.Info("equalsFenleZoUserAppointmentOwner: returning: " + result);
             return result;
@@ -970,7 +970,7 @@ namespace OutlookAddIn4
             }
             catch (Exception e)
             {
-                log.Warn( "linedToFenleZoMeeting throws exception" + e.Message);
+                log.Warn("isLinkedToFenleZoMeeting throws exception: " + e.Message);
                 result = false;
             }
             return result;

@@ -21,7 +21,7 @@ namespace OutlookAddIn4
 
         public SettingsForm(RibbonInterface fenlezoRibbon)
         {
-            log.Info("Settings_Click");
+            log.Info("SettingsForm");
             InitializeComponent();
             Init();
             _fenlezoRibbon = fenlezoRibbon;
