@@ -243,9 +243,9 @@ namespace OutlookAddIn4
             log.Info("isLoggedIn");
             if (myFenleZoAPI != null)
             {
-                Boolean b = myFenleZoAPI.IsLoggedIn();
-                log.Info("isLoggedIn returns: " + b);
-                return b;
+                Boolean result = myFenleZoAPI.IsLoggedIn();
+                log.Info("isLoggedIn returns: " + result);
+                return result;
             }
             else
             {
@@ -351,10 +351,10 @@ namespace OutlookAddIn4
         public Boolean isSentByFenleZo(AppointmentItem appointmentItem)
         {
             log.Info("isSentByFenleZo");
-            String l = convertHex(appointmentItem.GlobalAppointmentID);
-            Boolean b = l.Contains("@fenlezo.com");
-            log.Info("isSentByFenleZo returns: " + b);
-            return b;
+            String uid = convertHex(appointmentItem.GlobalAppointmentID);
+            Boolean result = uid.Contains("@fenlezo.com");
+            log.Info("isSentByFenleZo returns: " + result);
+            return result;
         }
 
         private String calculateNewParticipantsList(AppointmentItem appointmentItem)
